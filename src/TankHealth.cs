@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TankHealth : MonoBehaviour {
+
+	public bool shieldActivated = false;
+}
