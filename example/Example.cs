@@ -131,11 +131,12 @@ public static class Example
 			+ $" grids={GameObject.FindGameObjectWithTag("PowerGrid").GetComponentsInChildren<Transform>().Count(t => t.gameObject.activeInHierarchy) - 1}"
 			+ $" jet={Round(GameObject.FindWithTag("Stealth").transform.position.z)} sound={(audio.isPlaying ? audio.clip.name : "-")}"
 			+ $" bombs={Label("soundStrikeNumberText")} tripods={GameObject.FindObjectsOfType<TripodHealth>().Length}"
-			+ $" marker={Place(GameObject.FindObjectOfType<FleeTarget>().transform).Split('@')[0]} msg=\"{Label("After Strike Msg")}\"";
+			+ $" marker={Point(GameObject.FindObjectOfType<FleeTarget>().transform)} msg=\"{Label("After Strike Msg")}\"";
 	}
 
 	static string Label(string name) => GameObject.Find(name).GetComponent<Text>().text;
 	static string Round(float value) => (Math.Round(value, 1) + 0).ToString("0.0");
 	static string Heading(Transform t) => ((int)Math.Round(Math.Atan2(t.forward.x, t.forward.z) * 180 / Math.PI + 360) % 360).ToString();
-	static string Place(Transform t) => Round(t.position.x) + "," + Round(t.position.z) + "@" + Heading(t);
+	static string Point(Transform t) => Round(t.position.x) + "," + Round(t.position.z);
+	static string Place(Transform t) => Point(t) + "@" + Heading(t);
 }

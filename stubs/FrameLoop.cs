@@ -50,14 +50,17 @@ public static class FrameLoop
 			}
 		Collider[] colliders = Object.FindObjectsOfType<Collider>();
 		HashSet<(Collider, Collider)> now = new();
-		foreach (Collider a in colliders)
-			foreach (Collider b in colliders.SkipWhile(c => c != a).Skip(1))
+		for (int i = 0; i < colliders.Length; i++)
+			for (int j = i + 1; j < colliders.Length; j++)
+			{
+				Collider a = colliders[i], b = colliders[j];
 				if ((a.isTrigger || b.isTrigger) && a.gameObject.activeInHierarchy && b.gameObject.activeInHierarchy &&
 					(a.transform.position - b.transform.position).magnitude < a.radius + b.radius && now.Add((a, b)) && !touching.Contains((a, b)))
 				{
 					Message(a.gameObject, b);
 					Message(b.gameObject, a);
 				}
+			}
 		touching = now;
 		Input.pressed.Clear();
 	}
