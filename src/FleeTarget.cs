@@ -31,17 +31,13 @@ public class FleeTarget : MonoBehaviour {
 
 	IEnumerator ChangePosition()
 	{
+		Vector3 newPosition =  fleePositions[positioCounter].position;
+		transform.position = newPosition;
 		positioCounter +=1;
-		// The step that wraps resets the index without moving, so the object keeps its last
-		// position for that gap.
+		// After the last position the index wraps back to the first.
 		if(positioCounter >= totalPositionCounter)
 		{
 			positioCounter = 0;
-		}
-		else
-		{
-			Vector3 newPosition =  fleePositions[positioCounter].position;
-			transform.position = newPosition;
 		}
 		//Set gap time when new postion must be selected
 		yield return new WaitForSeconds(positionSwitchGap);

@@ -51,17 +51,17 @@ public class GameTests
 	}
 
 	[Fact]
-	public void FleeTargetStepsEveryGapAndKeepsItsLastPositionOnTheWrap()
+	public void FleeTargetStepsEveryGapFromTheFirstPositionAndWrapsBackToIt()
 	{
 		NewGame();
 		Play(1);
+		Sees("marker=-20.0,-20.0");
+		Play(3);
 		Sees("marker=20.0,-20.0");
 		Play(3);
 		Sees("marker=0.0,-40.0");
 		Play(3);
-		Sees("marker=0.0,-40.0");
-		Play(3);
-		Sees("marker=20.0,-20.0");
+		Sees("marker=-20.0,-20.0");
 	}
 
 	[Theory]
