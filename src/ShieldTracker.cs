@@ -65,7 +65,7 @@ public class ShieldTracker : MonoBehaviour {
 			}
             else
             {
-                enemyTank = GameObject.FindWithTag("Enemy").gameObject;
+                enemyTank = GameObject.FindWithTag("Enemy");
                 enemyTank.GetComponent<EnemyTankAI>().SetEnemyStatus(false, false, true);
             }
 
@@ -94,7 +94,7 @@ public class ShieldTracker : MonoBehaviour {
         tankHealth.shieldActivated = false;
 
         //enemy
-        enemyTank = GameObject.FindWithTag("Enemy").gameObject;
+        enemyTank = GameObject.FindWithTag("Enemy");
         enemyTank.GetComponent<EnemyTankAI>().SetEnemyStatus(true,false,false);
 
         //Wait the required time before spawning shield again

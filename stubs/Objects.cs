@@ -47,7 +47,6 @@ public class GameObject : Object
 	public bool activeSelf { get; private set; } = true;
 	public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 	public Transform transform => (Transform)components[0];
-	public GameObject gameObject => this;
 
 	public GameObject(string name)
 	{
