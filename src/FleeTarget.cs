@@ -31,8 +31,7 @@ public class FleeTarget : MonoBehaviour {
 
 	IEnumerator ChangePosition()
 	{
-		Vector3 newPosition =  fleePositions[positioCounter].position;
-		transform.position = newPosition;
+		transform.position = fleePositions[positioCounter].position;
 		positioCounter +=1;
 		// After the last position the index wraps back to the first.
 		if(positioCounter >= totalPositionCounter)
