@@ -12,14 +12,14 @@ public class FleeTarget : MonoBehaviour {
 	public float positionSwitchGap;
 
 	//Private Variables
-	private bool swithPosition;
-	private int positioCounter;
+	private bool switchPosition;
+	private int positionCounter;
 	private int totalPositionCounter;
 
 	void Start()
 	{
-		swithPosition = true;
-		positioCounter = 0;
+		switchPosition = true;
+		positionCounter = 0;
 		totalPositionCounter = fleePositions.Length;  
 		AlocateNewPosition();
 	}
@@ -31,27 +31,27 @@ public class FleeTarget : MonoBehaviour {
 
 	IEnumerator ChangePosition()
 	{
-		transform.position = fleePositions[positioCounter].position;
-		positioCounter +=1;
+		transform.position = fleePositions[positionCounter].position;
+		positionCounter +=1;
 		// After the last position the index wraps back to the first.
-		if(positioCounter >= totalPositionCounter)
+		if(positionCounter >= totalPositionCounter)
 		{
-			positioCounter = 0;
+			positionCounter = 0;
 		}
 		//Set gap time when new postion must be selected
 		yield return new WaitForSeconds(positionSwitchGap);
 		//Change position
-		swithPosition = true;
+		switchPosition = true;
 	}
 
 	public void AlocateNewPosition()
 	{
 		// The flag keeps only one ChangePosition running even though Update calls this every
 		// frame.
-		if(swithPosition)
+		if(switchPosition)
 		{
 			//Change position to false
-			swithPosition = false;
+			switchPosition = false;
 			StartCoroutine(ChangePosition());
 
 		}
